@@ -1,0 +1,28 @@
+using System;
+using System.Linq;
+using System.Web;
+
+namespace BigBigData
+{
+    public class NewTimeZone
+    {
+        public NewTimeZone() {
+
+        }
+        public DateTime HKtimeZone()
+        {
+            TimeZoneInfo HKZone = TimeZoneInfo.GetSystemTimeZones().Where(t => t.Id == "China Standard Time").First();
+
+            DateTime utc2 = System.TimeZoneInfo.ConvertTime(System.DateTime.Now, HKZone);
+
+            return utc2;
+        }
+        public static int GetWeekNumber(DateTime dtPassed)
+        {
+            System.Globalization.CultureInfo ciCurr = System.Globalization.CultureInfo.CurrentCulture;
+            int weekNum = ciCurr.Calendar.GetWeekOfYear(dtPassed, System.Globalization.CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
+            return weekNum;
+        }
+
+    }
+}
