@@ -11,7 +11,7 @@ namespace BigBigData
         }
         public DateTime HKtimeZone()
         {
-            TimeZoneInfo HKZone = TimeZoneInfo.GetSystemTimeZones().Where(t => t.Id == "China Standard Time").First();
+            TimeZoneInfo HKZone = TimeZoneInfo.GetSystemTimeZones().Where(t => t.Id == "China Standard Time" || t.Id == "Asia/Hong_Kong").First();
 
             DateTime utc2 = System.TimeZoneInfo.ConvertTime(System.DateTime.Now, HKZone);
 
