@@ -11,14 +11,21 @@ namespace BigBigData.Tests
 
         public const string Site = "http://127.0.0.1:8080/";
 
-        [Fact]
-        public async Task InputPageOffersTheUploadThroughTheMasterPage()
+        private static async Task<string> GetThroughMasterPage(string page)
         {
-            HttpResponseMessage response = await Client.GetAsync(Site + "Input.aspx");
+            HttpResponseMessage response = await Client.GetAsync(Site + page);
             string html = await response.Content.ReadAsStringAsync();
 
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
             Assert.Contains("id=\"ctl00_form1\"", html);
+            return html;
+        }
+
+        [Fact]
+        public async Task InputPageOffersTheUploadThroughTheMasterPage()
+        {
+            string html = await GetThroughMasterPage("Input.aspx");
+
             Assert.Contains("<input type=\"file\" name=\"Filedata\" />", html);
             Assert.Contains("formaction=\"Upload_AllFiles.ashx\" formenctype=\"multipart/form-data\"", html);
         }
@@ -26,11 +33,7 @@ namespace BigBigData.Tests
         [Fact]
         public async Task AnalyzePageOpensThroughTheMasterPage()
         {
-            HttpResponseMessage response = await Client.GetAsync(Site + "Analyze.aspx");
-            string html = await response.Content.ReadAsStringAsync();
-
-            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-            Assert.Contains("id=\"ctl00_form1\"", html);
+            await GetThroughMasterPage("Analyze.aspx");
         }
     }
 }
