@@ -23,6 +23,7 @@ namespace BigBigData.Tests
         [Theory]
         [InlineData("notes.txt")]
         [InlineData("picture.png")]
+        [InlineData("notes.ashx")]
         public async Task UploadIsSavedAndServedUnderItsPublicPath(string fileName)
         {
             byte[] bytes = Encoding.UTF8.GetBytes("bytes of " + fileName + " " + Guid.NewGuid());
