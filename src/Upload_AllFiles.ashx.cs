@@ -92,6 +92,7 @@ namespace BigBigData
             catch (Exception ex)
             {
                 Util.WriteLog("!!! Upload_AllFiles catched: " + ex.Message);
+                context.Response.StatusCode = 500;
             }
             Util.WriteLog("19.");
         }
