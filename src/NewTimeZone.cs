@@ -13,9 +13,9 @@ namespace BigBigData
         {
             TimeZoneInfo HKZone = TimeZoneInfo.GetSystemTimeZones().Where(t => t.Id == "China Standard Time" || t.Id == "Asia/Hong_Kong").First();
 
-            DateTime utc2 = System.TimeZoneInfo.ConvertTime(System.DateTime.Now, HKZone);
+            DateTime hkTime = System.TimeZoneInfo.ConvertTime(System.DateTime.Now, HKZone);
 
-            return utc2;
+            return hkTime;
         }
         public static int GetWeekNumber(DateTime dtPassed)
         {
