@@ -38,16 +38,15 @@ namespace BigBigData
                 Util.WriteLog("6.");
 
                 Random random = new Random();
-                DateTime st;
-                st = new DateTime();
+                DateTime uploadTime;
 
                 NewTimeZone myNewTimeZone = new NewTimeZone();
-                st = myNewTimeZone.HKtimeZone();
+                uploadTime = myNewTimeZone.HKtimeZone();
 
 
 
 
-                string saveFileName = st.ToString("yyyyMMddHHmmssffffff") + random.Next(10, 99);
+                string saveFileName = uploadTime.ToString("yyyyMMddHHmmssffffff") + random.Next(10, 99);
 
                 Util.WriteLog("7.");
                 string directoryUploadMapPath = context.Server.MapPath(".") + ConfigurationManager.AppSettings["UserUploadFolderPath"].ToString();
